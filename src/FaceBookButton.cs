@@ -1,0 +1,12 @@
+using UnityEngine;
+
+using UnityEngine.EventSystems; 
+
+public class FaceBookButton : MonoBehaviour,IPointerUpHandler
+{		
+   
+	public void OnPointerUp(PointerEventData eventData)  
+    {   
+		Application.OpenURL("https://www.facebook.com/ExampleStudioPage");
+    } 
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class HelpCtrl : MonoBehaviour {
+
+
+	void OnEnable()
+	{
+		UITween.ShowTween ("Help");
+	}
+
+    public void OnBack()
+    {
+        ChangeScene.StartChange("Cover", 2f);
+    }
+
+    public void OnNext()
+    {
+        ChangeScene.StartChange("SceneSelect", 2f);
+    }
+}

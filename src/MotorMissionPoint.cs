@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class MotorMissionPoint : MonoBehaviour
+{
+    void OnDrawGizmos()
+    {
+        DrawGizmos(false);
+    }
+
+    void OnDrawGizmosSelected()
+    {
+        DrawGizmos(true);
+    }
+
+    void DrawGizmos(bool selected)
+    {        
+    }
+}
