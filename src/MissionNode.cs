@@ -1,6 +1,45 @@
 using DG.Tweening;
 using UnityEngine;
 
+public class MissionNode : MonoBehaviour
+{
+    public System.Collections.Generic.List<MissionNode> nextNodes = new System.Collections.Generic.List<MissionNode>();
+    public bool isActive;
+    public System.Collections.Generic.Dictionary<string, object> exData = new System.Collections.Generic.Dictionary<string, object>();
+
+    public virtual void MissionInit()
+    {
+        isActive = false;
+        for (int i = 0; i < nextNodes.Count; i++)
+        {
+            nextNodes[i].MissionInit();
+        }
+    }
+
+    public virtual void MissionStart()
+    {
+        isActive = true;
+    }
+
+    public virtual void MissionComplete()
+    {
+        isActive = false;
+        for (int i = 0; i < nextNodes.Count; i++)
+        {
+            nextNodes[i].MissionStart();
+        }
+    }
+
+    public virtual void GetExData()
+    {
+    }
+
+    public void RegisterValue(object value, string name)
+    {
+        exData[name] = value;
+    }
+}
+
 /// <summary>
 /// 导航节点，显示在小地图上的
 /// </summary>
@@ -224,10 +263,10 @@ public class PeopleGetOnCarNode : MissionNode
         parkArea.gameObject.SetActive(true);
         CarParkGameRule.instanse.ingameMission.mainTarget.Add(transform);
         InvokeRepeating("PlayTaxi", 1f,4f);
-        NotificationCenter.DefaultCenter.AddObserver(this,"parkComplete");
+        NotificationCenter.DefaultCenter.AddObserver(this,"ParkComplete");
     }
 
-    void parkComplete(NotificationCenter.Notification note)
+    void ParkComplete(NotificationCenter.Notification note)
     {
         isParkOk = true;
     }

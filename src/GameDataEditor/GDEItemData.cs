@@ -1,0 +1,8 @@
+namespace GameDataEditor
+{
+    public class GDEItemData
+    {
+        public string Key;
+        public bool isSelected;
+    }
+}
