@@ -18,7 +18,10 @@ public static class Program
         Console.WriteLine("Cover is open. Commands: scene NAME, click OBJECT METHOD [ARG], toggle OBJECT, key K, mouse, axis NAME VALUE, move OBJECT X Y Z, enter OBJECT OTHER, exit OBJECT OTHER, wait SECONDS, show [OBJECT], quit");
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
-            Console.WriteLine(Run(line));
+        {
+            string answer = Run(line);
+            if (answer != "") Console.WriteLine(answer);
+        }
     }
 
     // Carries out one command; what it prints comes before the answer it returns.
@@ -61,9 +64,9 @@ public static class Program
                 default: return "unknown command " + w[0];
             }
         }
-        catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+        catch (Exception e)
         {
-            return "bad command: " + line;
+            return "error: " + e.Message;
         }
         Engine.Frame();
         return "";
@@ -82,8 +85,13 @@ public static class Program
         string.Concat(UnityEngine.Object.FindObjectsOfType<Text>().Select(t => t.name + ": " + t.text.Replace("\n", " ") + "\n")) +
         "coins: " + global::Main.Sington().GetUserData().money;
 
+    // Public fields, and the plain-valued properties (enabled, isOn, a transform's position...) that the engine keeps instead of fields.
     static string Fields(GameObject g) => string.Join("\n", g.GetComponents<Component>().Select(c => c.GetType().Name + "\n" +
-        string.Concat(c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => "  " + f.Name + " = " + Value(f.GetValue(c)) + "\n")))).TrimEnd();
+        string.Concat(c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Select(f => "  " + f.Name + " = " + Value(f.GetValue(c)) + "\n")) +
+        string.Concat(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+            .Where(p => (c is Transform ? p.Name == "position" || p.Name == "eulerAngles" : p.DeclaringType != typeof(Component) && p.DeclaringType != typeof(UnityEngine.Object))
+                && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
+            .Select(p => "  " + p.Name + " = " + Value(p.GetValue(c)) + "\n")))).TrimEnd();
 
     static string Value(object v) => v is IEnumerable e && !(v is string) ? "[" + string.Join(", ", e.Cast<object>().Select(Value)) + "]" : v is UnityEngine.Object o && o == null ? "null" : v + "";
 }

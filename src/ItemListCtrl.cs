@@ -19,6 +19,7 @@ public class ItemListCtrl : MonoBehaviour
         for (int i = 0; i < items.Count; i++)
         {
             GameObject g = Instantiate(itemPrefab);
+            g.name = items[i].Key;
             g.transform.SetParent(content, false);
             ItemBuyButton button = g.GetComponent<ItemBuyButton>();
             button.data = items[i];

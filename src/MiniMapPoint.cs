@@ -15,4 +15,12 @@ public class MiniMapPoint : MonoBehaviour
         inMiniMapUI.transform.SetParent(map.transform, false);
         map.points.Add(this);
     }
+
+    void OnDestroy()
+    {
+        if (inMiniMapUI != null)
+        {
+            Destroy(inMiniMapUI.gameObject);
+        }
+    }
 }

@@ -84,7 +84,7 @@ namespace UnityEngine
                     Wrap((float)Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z))));
             }
         }
-        static float Wrap(float rad) { float d = (float)Math.Round(rad * Mathf.Rad2Deg, 4) % 360; return d < 0 ? d + 360 : d; }
+        static float Wrap(float rad) => ((float)Math.Round(rad * Mathf.Rad2Deg, 4) % 360 + 360) % 360;
         public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)
         {
