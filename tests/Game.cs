@@ -25,7 +25,19 @@ public static class Game
         Engine.Frame();
     }
 
-    public static string Do(string command) => Program.Run(command);
+    // Runs the host's commands in turn; gives the last one's answer.
+    public static string Do(params string[] commands)
+    {
+        string answer = "";
+        foreach (string c in commands) answer = Program.Run(c);
+        return answer;
+    }
+
+    public static string Scene => SceneManager.GetActiveScene().name;
+
+    public static InfoWindowsCtrl Window => UnityEngine.Object.FindObjectOfType<InfoWindowsCtrl>();
+
+    public static void Yes() => Do("click " + Window.name + " Yes");
 
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 

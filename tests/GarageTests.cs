@@ -1,7 +1,6 @@
 using System.Linq;
 using GameDataEditor;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -11,9 +10,6 @@ public class GarageTests
     static GDEUserData User => Main.Sington().GetUserData();
     static string Text(string name) => Game.Get<Text>(name).text;
     static Vector2 At(string tween) => ((RectTransform)Game.Get<UITween>(tween).transform).anchoredPosition;
-    static InfoWindowsCtrl Window => Object.FindObjectOfType<InfoWindowsCtrl>();
-    static void Yes() => Game.Do("click " + Window.name + " Yes");
-    static void Do(params string[] commands) { foreach (string c in commands) Game.Do(c); }
     static readonly Vector2 Up = new Vector2(0, -400), Down = new Vector2(0, -900), UpgradeHidden = new Vector2(900, 0);
 
     [Fact]
@@ -21,16 +17,16 @@ public class GarageTests
     {
         Game.Open("Garage");
         User.nowcar = "Car1";
-        Do("scene Garage", "wait 1");
+        Game.Do("scene Garage", "wait 1");
         Assert.Equal(new[] { false, true, false }, G.carShows.Select(c => c.activeSelf));
         Assert.Equal(new[] { "School Bus", "1500", "$ 1.99", "1000", "70/90", "35/45" },
             new[] { "CarName", "CarPrice", "CarRealPrice", "UpgradePrice", "SpeedText", "HandlingText" }.Select(Text));
         Assert.Equal(Up, At("CarLock"));
         Assert.True(G.leftButton.enabled && G.rightButton.enabled);
-        Do("click Garage OnRight", "click Garage OnRight");
+        Game.Do("click Garage OnRight", "click Garage OnRight");
         Assert.Equal((2, "Party Bus", false), (G.nowCar, Text("CarName"), G.rightButton.enabled));
         Assert.Equal(G.disableColor, G.rightImage.color);
-        Do("click Garage carIndexButton 0", "wait 1");
+        Game.Do("click Garage carIndexButton 0", "wait 1");
         Assert.Equal((0, "City Bus", false), (G.nowCar, Text("CarName"), G.leftButton.enabled));
         Assert.Equal(Down, At("CarLock"));
         Assert.Empty(Engine.errors);
@@ -40,17 +36,17 @@ public class GarageTests
     public void BuyingWithCoinsUnlocksTheBusOrOffersTheShop()
     {
         Game.Open("Garage");
-        Do("click Garage OnRight", "click Garage BuyCar");
-        Assert.Equal("Do you wanna buy this vehicle?", Window.infoText.text);
-        Yes();
+        Game.Do("click Garage OnRight", "click Garage BuyCar");
+        Assert.Equal("Do you wanna buy this vehicle?", Game.Window.infoText.text);
+        Game.Yes();
         Assert.Equal((true, 500), (G.cars[1].isunlcok, User.money));
         Assert.True(G.playButton.gameObject.activeSelf);
         Assert.Contains("sound: Buy", Game.Printed);
-        Do("click Garage OnRight", "click Garage BuyCar");
-        Yes();
-        Assert.StartsWith("Not enough coins!", Window.infoText.text);
+        Game.Do("click Garage OnRight", "click Garage BuyCar");
+        Game.Yes();
+        Assert.StartsWith("Not enough coins!", Game.Window.infoText.text);
         Assert.Equal((false, 500), (G.cars[2].isunlcok, User.money));
-        Yes();
+        Game.Yes();
         Assert.NotNull(Object.FindObjectOfType<Shop>());
     }
 
@@ -60,30 +56,30 @@ public class GarageTests
         Game.Open("Garage");
         User.money = 499;
         Game.Do("click Garage OnClickUpdate");
-        Yes();
-        Assert.StartsWith("Not enough coins!", Window.infoText.text);
+        Game.Yes();
+        Assert.StartsWith("Not enough coins!", Game.Window.infoText.text);
         Assert.Equal(0, G.cars[0].nowLevel);
         User.money = 2000;
-        Do("click " + Window.name + " No", "click Garage OnClickUpdate");
-        Yes();
+        Game.Do("click " + Game.Window.name + " No", "click Garage OnClickUpdate");
+        Game.Yes();
         Game.Do("wait 1");
         Assert.Equal((1, 1500, "64/80", "32/40"), (G.cars[0].nowLevel, User.money, Text("SpeedText"), Text("HandlingText")));
         Assert.Contains("sound: upgrade", Game.Printed);
         G.cars[0].nowLevel = 4;
         Game.Do("click Garage OnClickUpdate");
-        Yes();
+        Game.Yes();
         Game.Do("wait 1");
         Assert.Equal((5, 1000), (G.cars[0].nowLevel, User.money));
         Assert.Equal(UpgradeHidden, At("UpgradeButton"));
         Game.Do("click Garage OnClickUpdate");
-        Assert.Null(Window);
+        Assert.Null(Game.Window);
     }
 
     [Fact]
     public void UnpaidBillingChangesNothing()
     {
         Game.Open("Garage");
-        Do("click Garage OnFullUpdate", "click Garage OnRight", "click Garage OnRealMoneyBuy");
+        Game.Do("click Garage OnFullUpdate", "click Garage OnRight", "click Garage OnRealMoneyBuy");
         Assert.Contains("bus0.upgrade not paid", Game.Printed);
         Assert.Contains("bus1 not paid", Game.Printed);
         Assert.Equal((0, false), (G.cars[0].nowLevel, G.cars[1].isunlcok));
@@ -94,10 +90,10 @@ public class GarageTests
     {
         Game.Open("Garage");
         ZallalinSDK.Instance().SetPaidForTest(true);
-        Do("click Garage OnRight", "click Garage OnRealMoneyBuy");
+        Game.Do("click Garage OnRight", "click Garage OnRealMoneyBuy");
         Assert.True(G.cars[1].isunlcok);
         Assert.Contains("ads: off", Game.Printed);
-        Do("click Garage OnFullUpdate", "wait 1");
+        Game.Do("click Garage OnFullUpdate", "wait 1");
         Assert.Equal((5, 2000, "90/90"), (G.cars[1].nowLevel, User.money, Text("SpeedText")));
         Assert.Equal(UpgradeHidden, At("UpgradeButton"));
     }
@@ -106,7 +102,7 @@ public class GarageTests
     public void VideoAdCompletedGivesTheTopLevel()
     {
         Game.Open("Garage");
-        Do("click Garage OnUnityVideoAdCompleted", "wait 1");
+        Game.Do("click Garage OnUnityVideoAdCompleted", "wait 1");
         Assert.Equal((5, "80/80"), (G.cars[0].nowLevel, Text("SpeedText")));
         Assert.Contains("sound: upgrade", Game.Printed);
     }
@@ -117,7 +113,7 @@ public class GarageTests
         Game.Open("Garage");
         Game.Do("click Garage PaintClick");
         Assert.False(G.hasShowPaintNow);
-        Do("wait 1", "click Garage PaintClick", "wait 1");
+        Game.Do("wait 1", "click Garage PaintClick", "wait 1");
         Assert.Equal(Up, At("PaintBanner"));
         Assert.Equal((Color.white, G.disableColor), (Game.Get<Image>("PaintButton").color, Game.Get<Image>("CarTab").color));
         Assert.DoesNotContain("sound: Paint", Game.Printed);
@@ -126,13 +122,13 @@ public class GarageTests
         Assert.Equal(new[] { false, false, true }, car.paint_list.Select(p => p.isSelected));
         Assert.Same(car.paint_list[2], car.nowpaint);
         Assert.Contains("sound: Paint", Game.Printed);
-        Do("click Garage WheelClick", "wait 1", "click Car0Wheel1 OnClick");
+        Game.Do("click Garage WheelClick", "wait 1", "click Car0Wheel1 OnClick");
         Assert.Equal(new[] { false, true }, car.wheel_list.Select(p => p.isSelected));
         Assert.Same(car.wheel_list[1], car.nowwheel);
         Assert.Contains("sound: WheelUpdate", Game.Printed);
         Assert.Equal((Color.white, G.disableColor), (Game.Get<Image>("WheelButton").color, Game.Get<Image>("PaintButton").color));
         Assert.Equal(Down, At("PaintBanner"));
-        Do("click Garage OnRight", "click Garage PaintClick");
+        Game.Do("click Garage OnRight", "click Garage PaintClick");
         Assert.False(G.hasShowPaintNow);
     }
 
@@ -140,14 +136,14 @@ public class GarageTests
     public void PlaySavesAnUnlockedBusAndBackGoesToCover()
     {
         Game.Open("Garage");
-        Do("click Garage OnRight", "click Garage Play", "wait 1.1");
-        Assert.Equal("Garage", SceneManager.GetActiveScene().name);
+        Game.Do("click Garage OnRight", "click Garage Play", "wait 1.1");
+        Assert.Equal("Garage", Game.Scene);
         Game.Do("click Garage BuyCar");
-        Yes();
-        Do("click Garage Play", "wait 1.1");
-        Assert.Equal(("LevelSelect", "Car1"), (SceneManager.GetActiveScene().name, User.nowcar));
-        Do("scene Garage", "click Garage OnBack", "wait 1.1");
-        Assert.Equal("Cover", SceneManager.GetActiveScene().name);
+        Game.Yes();
+        Game.Do("click Garage Play", "wait 1.1");
+        Assert.Equal(("LevelSelect", "Car1"), (Game.Scene, User.nowcar));
+        Game.Do("scene Garage", "click Garage OnBack", "wait 1.1");
+        Assert.Equal("Cover", Game.Scene);
     }
 
     [Fact]

@@ -6,7 +6,6 @@ using Xunit;
 
 public class LevelTests
 {
-    static void Run(params string[] commands) { foreach (string c in commands) Game.Do(c); }
     static GameObject O(string name) => GameObject.Find(name);
     static T G<T>(string name) => Game.Get<T>(name);
     static string Text(string name) => G<Text>(name).text;
@@ -16,7 +15,7 @@ public class LevelTests
     {
         Game.Open("Level");
         Main.Sington().GetUserData().nowScene = "Scene2";
-        Run("scene Level");
+        Game.Do("scene Level");
         RoadMapCreator c = G<RoadMapCreator>("RoadMapCreator");
         Assert.Equal(new[] { 0f, 130, 260, 390 }, c.loadmap.Select(m => m.transform.position.z));
         Assert.Equal(180, c.loadmap[3].transform.eulerAngles.y, 3);
@@ -36,18 +35,18 @@ public class LevelTests
     public void MissionsRunFromTheStartLotThroughTheStopToTheFinalPark()
     {
         Game.Open("Level");
-        Run("wait 1.1");
+        Game.Do("wait 1.1");
         Assert.True(O("Bus").transform.position == new Vector3(0, 0, -5) && O("LevelTip") != null && Time.timeScale == 0);
-        Run("mouse", "wait 0.5", "mouse");
+        Game.Do("mouse", "wait 0.5", "mouse");
         Assert.True(O("LevelTip") != null && Time.timeScale == 0);
-        Run("wait 0.5", "mouse");
+        Game.Do("wait 0.5", "mouse");
         Assert.True(O("LevelTip") == null && Time.timeScale == 1);
-        Run("enter StopPark ParkCube", "wait 1.1");
+        Game.Do("enter StopPark ParkCube", "wait 1.1");
         Assert.Equal("1/1", Text("NodeText"));
         Assert.True(G<PeopleGetOnCarNode>("PeopleGetOnCarNode").isParkOk && !G<DancePeople>("BusStop").people.gameObject.activeSelf);
         Assert.Same(G<RoadMapCreator>("RoadMapCreator").parkMissionList[1].transform, G<ParkingLotArrow>("ParkingLotArrow").target);
         Assert.Null(O("FinalPark"));
-        Run("enter GuidePointNode ParkCube", "enter FinalPark ParkCube", "wait 0.2");
+        Game.Do("enter GuidePointNode ParkCube", "enter FinalPark ParkCube", "wait 0.2");
         Assert.NotNull(O("Win"));
         Assert.Empty(Engine.errors);
     }
@@ -61,13 +60,13 @@ public class LevelTests
         Game.Open("Level");
         CarParkGameRule rule = G<CarParkGameRule>("CarParkGameRule");
         rule.time = time;
-        Run("enter EndTriger Bus");
+        Game.Do("enter EndTriger Bus");
         int bonus = stars * 50 + System.Math.Max(0, (int)(26 - rule.time)) * 5;
         Assert.Equal(stars + " x 50 " + bonus, Text("StarInfo") + " " + Text("TotalBonus"));
         GameDataEditor.GDEUserData user = Main.Sington().GetUserData();
         Assert.Equal(2000 + bonus, user.money);
         float stopped = rule.time;
-        Run("wait 0.5", "enter EndTriger Bus");
+        Game.Do("wait 0.5", "enter EndTriger Bus");
         Assert.Equal(stopped, rule.time);
         Assert.Equal(2000 + bonus, user.money);
     }
@@ -76,10 +75,10 @@ public class LevelTests
     public void LeavingTheRoadFailsOnce()
     {
         Game.Open("Level");
-        Run("enter OutSideTriger Bus");
+        Game.Do("enter OutSideTriger Bus");
         CarParkGameRule rule = G<CarParkGameRule>("CarParkGameRule");
         float stopped = rule.time;
-        Run("wait 0.5", "enter OutSideTriger Bus", "enter EndTriger Bus");
+        Game.Do("wait 0.5", "enter OutSideTriger Bus", "enter EndTriger Bus");
         Assert.True(O("Fail") != null && O("Win") == null && stopped == rule.time);
     }
 
@@ -88,19 +87,19 @@ public class LevelTests
     {
         Game.Open("Level");
         PlayerPrefs.SetInt("CtrlType", 1);
-        Run("scene Level");
+        Game.Do("scene Level");
         G<CarParkGameRule>("CarParkGameRule").time = 75;
-        Run("wait 0.02");
+        Game.Do("wait 0.02");
         Assert.Equal("01:15", Text("Time"));
         CarParkUICtrl ui = G<CarParkUICtrl>("CarParkUICtrl");
         Assert.Equal(new[] { false, true, false }, ui.ctrls.Select(c => c.activeSelf));
-        Run("click CarParkUICtrl OpenPause", "wait 0.6");
+        Game.Do("click CarParkUICtrl OpenPause", "wait 0.6");
         Assert.Equal("paused", MasterAudio.groups["police"]);
         Assert.Equal(Vector2.zero, ((RectTransform)O("Pause").transform).anchoredPosition);
         PlayerPrefs.SetInt("CtrlType", 2);
-        Run("click CarParkUICtrl ClosePause", "wait 0.9");
+        Game.Do("click CarParkUICtrl ClosePause", "wait 0.9");
         Assert.True(MasterAudio.groups["police"] == "playing" && O("Pause") != null);
-        Run("wait 0.2");
+        Game.Do("wait 0.2");
         Assert.True(O("Pause") == null && ui.ctrls[2].activeSelf && !ui.ctrls[1].activeSelf);
     }
 
@@ -108,9 +107,9 @@ public class LevelTests
     public void GoodsLeavingAndEnteringChangeTheCount()
     {
         Game.Open("Level");
-        Run("exit GoodTriger good", "exit GoodTriger good");
+        Game.Do("exit GoodTriger good", "exit GoodTriger good");
         Assert.Equal("1", Text("Goods"));
-        Run("enter GoodTriger good");
+        Game.Do("enter GoodTriger good");
         Assert.Equal("2", Text("Goods"));
     }
 
@@ -121,11 +120,11 @@ public class LevelTests
     {
         Game.Open("Level");
         Main.Sington().GetUserData().nowlevel = level;
-        Run("enter TipTrigrt Bus");
+        Game.Do("enter TipTrigrt Bus");
         Assert.Equal(level == 1, O("FirstTip(Clone)") != null);
         Assert.Equal(level == 1, O("TipTrigrt") == null);
         Assert.Equal(level == 1 ? 0 : 1, Time.timeScale);
-        Run("wait 1.1", "mouse");
+        Game.Do("wait 1.1", "mouse");
         Assert.True(O("FirstTip(Clone)") == null && (level > 1 || Time.timeScale == 1));
     }
 
@@ -135,7 +134,7 @@ public class LevelTests
         Game.Open("Level");
         GuidePointNode guide = G<GuidePointNode>("GuidePointNode");
         guide.isOther = true;
-        Run("wait 0.1", "move Bus 10 0 -5", "wait 0.1");
+        Game.Do("wait 0.1", "move Bus 10 0 -5", "wait 0.1");
         MiniMap map = G<MiniMap>("MiniMap");
         MiniMapPoint final = map.points.First(p => p.name == "FinalPoint");
         Assert.Equal(map.points.Count(p => p != null), map.GetComponentsInChildren<Image>().Length);
@@ -149,7 +148,7 @@ public class LevelTests
     public void ArrowChoosesNextStopThenEntranceThenFinalPark()
     {
         Game.Open("Level");
-        Run("wait 0.1");
+        Game.Do("wait 0.1");
         RoadMapCreator c = G<RoadMapCreator>("RoadMapCreator");
         ParkingLotArrow arrow = G<ParkingLotArrow>("ParkingLotArrow");
         Assert.Same(c.startParkingLot.exit, arrow.target);
@@ -161,7 +160,7 @@ public class LevelTests
         Transform bus = O("Bus").transform;
         foreach (float z in new[] { 365f, 385 })
         {
-            Run("move Bus 0 0 " + z);
+            Game.Do("move Bus 0 0 " + z);
             Assert.Equal(z > 370, c.finalParkingLot.IsParkAreaInParkingLot(bus));
         }
         Assert.Same(c.finalPark.transform, arrow.target);

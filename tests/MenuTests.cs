@@ -1,7 +1,6 @@
 using System.Linq;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -11,8 +10,8 @@ public class MenuTests
     static bool On(string toggle) => Game.Get<Toggle>(toggle).isOn;
     static string Do(params string[] commands)
     {
-        foreach (string c in commands) Game.Do(c);
-        return SceneManager.GetActiveScene().name;
+        Game.Do(commands);
+        return Game.Scene;
     }
 
     [Fact]

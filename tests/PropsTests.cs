@@ -17,18 +17,16 @@ public class PropsTests
         return Game.Get<T>(name);
     }
 
-    static void Do(params string[] commands) => System.Array.ForEach(commands, c => Game.Do(c));
-
     [Fact]
     public void LightsSwitchAndStay()
     {
         LightButton b = Open<LightButton>("LightButton");
         void Lit(bool on) => Assert.True(b.light.activeSelf == on && b.light1.activeSelf == on && b.freash.localScale.x == (on ? 1 : 0));
         Lit(false);
-        Do("click LightButton Click", "scene Level");
+        Game.Do("click LightButton Click", "scene Level");
         b = Game.Get<LightButton>("LightButton");
         Lit(true);
-        Do("click LightButton Click");
+        Game.Do("click LightButton Click");
         Lit(false);
     }
 
@@ -36,9 +34,9 @@ public class PropsTests
     public void GearSetsThePedal()
     {
         DirCtrl d = Open<DirCtrl>("DirCtrl");
-        Do("click DirCtrl OnDown", "click Pedal OnPointerDown");
+        Game.Do("click DirCtrl OnDown", "click Pedal OnPointerDown");
         Assert.True(GetAxis("Vertical") == -1 && d.rButton.color == Color.white);
-        Do("click DirCtrl OnUp", "click Pedal OnPointerDown");
+        Game.Do("click DirCtrl OnUp", "click Pedal OnPointerDown");
         Assert.True(GetAxis("Vertical") == 1 && d.dButton.color == Color.white);
     }
 
@@ -59,15 +57,15 @@ public class PropsTests
         VehicleController car = Open<VehicleController>("Bus");
         Seen seen = new GameObject("Seen").AddComponent<Seen>();
         foreach (string n in new[] { "RideCar", "UnRideCar" }) NotificationCenter.DefaultCenter.AddObserver(seen, n);
-        Do("key V");
+        Game.Do("key V");
         Assert.False(car.isCanUse);
-        Do("wait 0.5");
+        Game.Do("wait 0.5");
         Assert.True(car.isCanUse && seen.last == "++" && Game.Printed.Contains("sound: Ride"));
-        Do("key C", "wait 0.5");
+        Game.Do("key C", "wait 0.5");
         Assert.False(car.isCanUse || seen.last != "++--");
         foreach (string e in new[] { "enter", "exit" })
         {
-            Do(e + " GoUpTriger Seen", e + " RideTriger Seen");
+            Game.Do(e + " GoUpTriger Seen", e + " RideTriger Seen");
             Assert.True(Game.Get<GoUpTriger>("GoUpTriger").havePeople == (e == "enter") && Game.Get<RideTriger>("RideTriger").havePeople == (e == "enter"));
         }
     }
@@ -93,7 +91,7 @@ public class PropsTests
     public void StationDoorOpens()
     {
         StationDoor s = Open<StationDoor>("StationDoor");
-        Do("enter StationDoor Bus", "wait 0.5");
+        Game.Do("enter StationDoor Bus", "wait 0.5");
         Assert.All(s.doors, d => Assert.Equal(d.showPosition, ((RectTransform)d.transform).anchoredPosition));
     }
 
@@ -116,7 +114,7 @@ public class PropsTests
         Assert.Equal("Bus", Game.Get<Transform>("BusSign").parent.name);
         Animator a = Game.Get<Animator>("Police");
         Assert.True(a.transform.parent.name == "Crossing" && a.state == "Police");
-        Do("click Police OnAnimatorIK");
+        Game.Do("click Police OnAnimatorIK");
         Assert.Equal(a.transform.Find("RightHand").position, a.ikPositions[AvatarIKGoal.RightHand]);
     }
 
@@ -125,7 +123,7 @@ public class PropsTests
     {
         Material m = Open<Renderer>("ColorDoor").material;
         string s = "";
-        Do("wait 2.2", "mouse");
+        Game.Do("wait 2.2", "mouse");
         for (int i = 0; i < 110; i++)
         {
             Game.Do("wait 0.02");

@@ -1,14 +1,10 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SelectTests
 {
     static SceneButton Map(int i) => Game.Get<SceneButton>("SceneButton" + i);
     static int Coins => Main.Sington().GetUserData().money;
-    static InfoWindowsCtrl Window => Object.FindObjectOfType<InfoWindowsCtrl>();
-    static void Yes() => Game.Do("click " + Window.name + " Yes");
-    static string Active => SceneManager.GetActiveScene().name;
     static void Choose(int page)
     {
         Game.Open("SceneSelect");
@@ -37,7 +33,7 @@ public class SelectTests
         Game.Do("click SceneButton1 OnClick");
         Assert.NotEqual(Vector3.one, Map(1).buyButton2.transform.localScale);
         Game.Do("click Canvas OnNext");
-        Assert.Equal("SceneSelect", Active);
+        Assert.Equal("SceneSelect", Game.Scene);
         Assert.Empty(Engine.errors);
     }
 
@@ -46,8 +42,8 @@ public class SelectTests
     {
         Choose(1);
         Game.Do("click SceneButton1 OnBuy");
-        Assert.Equal("Do you wanna unlock this MAP?", Window.infoText.text);
-        Yes();
+        Assert.Equal("Do you wanna unlock this MAP?", Game.Window.infoText.text);
+        Game.Yes();
         Assert.Equal((1000, true, "Scene1"), (Coins, Map(1).data.isunlcok, Main.Sington().GetUserData().nowScene));
         Assert.Contains("sound: Buy", Game.Printed);
     }
@@ -57,9 +53,9 @@ public class SelectTests
     {
         Choose(3);
         Game.Do("click SceneButton3 OnBuy");
-        Yes();
-        Assert.StartsWith("Not enough coins!", Window.infoText.text);
-        Yes();
+        Game.Yes();
+        Assert.StartsWith("Not enough coins!", Game.Window.infoText.text);
+        Game.Yes();
         Assert.NotNull(Object.FindObjectOfType<Shop>());
         Assert.Equal((2000, false), (Coins, Map(3).data.isunlcok));
     }
@@ -88,12 +84,12 @@ public class SelectTests
         ChangeScene.lastSceneName = "Cover";
         Game.Do("click popShopInMenu(Clone) Back");
         Game.Do("wait 1.1");
-        Assert.Equal("Cover", Active);
+        Assert.Equal("Cover", Game.Scene);
         ChangeScene.lastSceneName = "Garage";
         Game.Open("SceneSelect");
         Game.Do("click SceneButton0 GoShop");
         Game.Do("click popShopInMenu(Clone) Back");
-        Assert.Equal("Loading", Active);
+        Assert.Equal("Loading", Game.Scene);
     }
 
     [Fact]
@@ -102,7 +98,7 @@ public class SelectTests
         Choose(1);
         Map(1).data.isunlcok = true;
         Game.Do("click Canvas OnNext");
-        Assert.Equal(("Scene1", "Loading"), (Main.Sington().GetUserData().nowScene, Active));
+        Assert.Equal(("Scene1", "Loading"), (Main.Sington().GetUserData().nowScene, Game.Scene));
     }
 
     [Fact]

@@ -3,7 +3,6 @@ using System.Linq;
 using ExtensityMethodLibrary;
 using GameDataEditor;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -21,7 +20,6 @@ public class BareProbe : Probe
 
 public class ServicesTests
 {
-    static string Scene => SceneManager.GetActiveScene().name;
     static T Make<T>(string name) where T : Component => new GameObject(name, typeof(RectTransform), typeof(T)).GetComponent<T>();
 
     [Fact]
@@ -33,7 +31,7 @@ public class ServicesTests
         Image fill = Game.Get<Image>("Fill");
         Text tip = Game.Get<Text>("Tip");
         string first = tip.text;
-        Assert.Equal("Loading", Scene);
+        Assert.Equal("Loading", Game.Scene);
         Assert.Equal(0, fill.fillAmount);
         Game.Do("wait 0.7");
         float a = fill.fillAmount;
@@ -43,7 +41,7 @@ public class ServicesTests
         Assert.NotEqual(first, tip.text);
         Assert.Empty(Engine.errors);
         Game.Do("wait 1");
-        Assert.Equal("Garage", Scene);
+        Assert.Equal("Garage", Game.Scene);
     }
 
     [Fact]
@@ -52,9 +50,9 @@ public class ServicesTests
         Game.Open("Cover");
         ChangeScene.StartChange("Help", 1f);
         Game.Do("wait 0.44");
-        Assert.Equal("Cover", Scene);
+        Assert.Equal("Cover", Game.Scene);
         Game.Do("wait 0.2");
-        Assert.Equal("Help", Scene);
+        Assert.Equal("Help", Game.Scene);
         Assert.Equal("Cover", ChangeScene.lastSceneName);
     }
 

@@ -6,7 +6,6 @@ using Xunit;
 
 public class ToolsTests
 {
-    static void Do(params string[] cs) { foreach (string c in cs) Game.Do(c); }
     static void Click(string o, params string[] ms) { foreach (string m in ms) Game.Do($"click {o} {m}"); }
     static T G<T>(string n) => Game.Get<T>(n);
     static string Names(IEnumerable<Object> os) => string.Join(" ", os.Select(o => o.name));
@@ -35,7 +34,7 @@ public class ToolsTests
     public void RandomRoadsAreChainedSavedAndCleared()
     {
         Game.Open("Level");
-        Do("click RoadMapCreator CrearWorld", "move FinalPointLoad 5 0 500", "click RoadMapCreator SaveEndPosition");
+        Game.Do("click RoadMapCreator CrearWorld", "move FinalPointLoad 5 0 500", "click RoadMapCreator SaveEndPosition");
         var c = G<RoadMapCreator>("RoadMapCreator");
         var m = c.loadmap;
         int n = m.Count - 2;
@@ -84,7 +83,7 @@ public class ToolsTests
     public void SelectScreenToolsOrderSizeSpellFill()
     {
         Game.Open("SceneSelect");
-        Do("wait 0.2", "move Card-30 0 0 90", "click LayoutElementAdjust Reset", "click ImageNumberFontData SortNumberSprite", "click SceneButton0 GoShop");
+        Game.Do("wait 0.2", "move Card-30 0 0 90", "click LayoutElementAdjust Reset", "click ImageNumberFontData SortNumberSprite", "click SceneButton0 GoShop");
         Assert.Equal("Card-30 Card50 Card20 Card0", Names(Kids("ChangeOrderByZ")));
         var e = G<LayoutElement>("LayoutElementAdjust");
         Assert.Equal((260f, 80f), (e.preferredWidth, e.preferredHeight));
@@ -101,19 +100,19 @@ public class ToolsTests
         Game.Open("Loading");
         var tip = G<ChangeText>("Tip");
         string next = tip.strs[(tip.nowIndex + 1) % tip.strs.Length];
-        Do("click Tip NextText");
+        Game.Do("click Tip NextText");
         Assert.Equal(next, G<Text>("Tip").text);
         Game.Open("Garage");
-        Do("wait 0.6", "move Camera 1 2 3", "click Bus0(Clone) ReadTargetCamera");
+        Game.Do("wait 0.6", "move Camera 1 2 3", "click Bus0(Clone) ReadTargetCamera");
         Assert.Equal(new Vector3(1, 2, 3), G<ShowCarCameraInfo>("Bus0(Clone)").targetPosition);
         Game.Open("Cover");
-        Do("scene Level");
+        Game.Do("scene Level");
         var ik = G<SetIKPosition>("Police");
         (ik.target, ik.animator) = (null, null);
-        Do("click Police GetChildTarget");
+        Game.Do("click Police GetChildTarget");
         Assert.Equal((G<Transform>("RightHand"), G<Animator>("Police")), (ik.target, ik.animator));
         Assert.NotNull(GameObject.Find("Tree"));
-        Do("click Dontde sas");
+        Game.Do("click Dontde sas");
         Assert.Null(GameObject.Find("Tree"));
     }
 }
