@@ -25,7 +25,7 @@ public static class Scenes
 
     static void LevelSelect() => Go("LevelListMaker", null, typeof(LevelListMaker));
 
-    // Helpers: an object (under a parent, with components), a component on a new object, a Text, a UITween.
+    // Helpers: an object (under a parent, with components), a component on a new object (a UI one: with a RectTransform), a Text, a UITween.
     static GameObject Go(string name, Transform parent = null, params Type[] types)
     {
         var g = new GameObject(name, types);
@@ -33,6 +33,7 @@ public static class Scenes
         return g;
     }
     static T Add<T>(string name, Transform parent = null) where T : Component => Go(name, parent, typeof(T)).GetComponent<T>();
+    static T AddUi<T>(string name, Transform parent = null) where T : Component => Go(name, parent, typeof(RectTransform), typeof(T)).GetComponent<T>();
     static Text Label(string name, Transform parent, string text = "")
     {
         Text t = Add<Text>(name, parent);
@@ -41,7 +42,7 @@ public static class Scenes
     }
     static UITween Tween(string tweenName, Transform parent, Vector2 show, Vector2 hide, string name = null)
     {
-        UITween t = Go(name ?? tweenName, parent, typeof(RectTransform), typeof(UITween)).GetComponent<UITween>();
+        UITween t = AddUi<UITween>(name ?? tweenName, parent);
         t.tweenName = tweenName;
         t.showPosition = show;
         t.hidePosition = hide;
@@ -53,7 +54,7 @@ public static class Scenes
     // The menu scenes (Cover, Help), the Loading scene and the services' prefab (InfoWindows).
     static Toggle Switch(string name, Transform parent, UnityEngine.Events.UnityAction<bool> onChange)
     {
-        Toggle t = Go(name, parent, typeof(RectTransform), typeof(Toggle)).GetComponent<Toggle>();
+        Toggle t = AddUi<Toggle>(name, parent);
         t.onValueChanged.AddListener(onChange);
         return t;
     }
@@ -95,7 +96,7 @@ public static class Scenes
         Transform canvas = Go("Canvas", null, typeof(RectTransform)).transform;
         Loading loading = Add<Loading>("Loading", canvas);
         loading.isAsync = true;
-        ImageSlot bar = Go("LoadingBar", canvas, typeof(RectTransform), typeof(ImageSlot)).GetComponent<ImageSlot>();
+        ImageSlot bar = AddUi<ImageSlot>("LoadingBar", canvas);
         bar.text = Label("Progress", bar.transform, "0% / 100%");
         bar.strFormat = "0%";
         bar.middle = " / ";
@@ -113,7 +114,7 @@ public static class Scenes
 
     static void ServiceAssets()
     {
-        InfoWindowsCtrl info = Go("InfoWindows", null, typeof(RectTransform), typeof(InfoWindowsCtrl)).GetComponent<InfoWindowsCtrl>();
+        InfoWindowsCtrl info = AddUi<InfoWindowsCtrl>("InfoWindows");
         info.infoText = Label("Info", info.transform);
         Add<Button>("YesButton", info.transform);
         Add<Button>("NoButton", info.transform);
@@ -130,12 +131,11 @@ public static class Scenes
         RectTransform zoomOut = (RectTransform)Go("ZoomOut", canvas, typeof(RectTransform)).transform;
         zoomOut.anchoredPosition = new Vector2(pageWidth, 0);
         RectTransform unlockButtons = (RectTransform)Go("UnlockButtons", canvas, typeof(RectTransform)).transform;
-        select.page = Add<PageSelect>("PageSelect", canvas);
-        select.page.gameObject.AddComponent<RectTransform>();
+        select.page = AddUi<PageSelect>("PageSelect", canvas);
         select.page.content = (RectTransform)Go("Content", select.page.transform, typeof(RectTransform)).transform;
         for (int i = 0; i < 4; i++)
         {
-            SceneButton b = Go("SceneButton" + i, select.page.content, typeof(RectTransform), typeof(SceneButton)).GetComponent<SceneButton>();
+            SceneButton b = AddUi<SceneButton>("SceneButton" + i, select.page.content);
             ((RectTransform)b.transform).anchoredPosition = new Vector2(i * pageWidth, 0);
             b.view = Add<Image>("View" + i, b.transform);
             b.lockImage = Add<Image>("Lock" + i, b.transform);
@@ -164,7 +164,7 @@ public static class Scenes
     {
         float[] prices = { 0.99f, 2.99f, 4.99f, 9.99f, 19.99f, 49.99f }, oldPrices = { 1.99f, 4.99f, 9.99f, 19.99f, 39.99f, 99.99f };
         int[] coins = { 1000, 3500, 6000, 13000, 28000, 75000 };
-        Shop shop = Go("popShopInMenu", null, typeof(RectTransform), typeof(Shop)).GetComponent<Shop>();
+        Shop shop = AddUi<Shop>("popShopInMenu");
         for (int i = 0; i < prices.Length; i++)
         {
             BuyCashButton b = Go("Cash" + i, shop.transform, typeof(Image), typeof(Button), typeof(BuyCashButton)).GetComponent<BuyCashButton>();
@@ -313,7 +313,7 @@ public static class Scenes
         turnPiece = RoadPiece("Road90", 1);
         startPiece = RoadPiece("StartMap", -1);
         endPiece = RoadPiece("EndMap", -1);
-        Tip tip = Go("FirstTip", null, typeof(RectTransform), typeof(Tip)).GetComponent<Tip>();
+        Tip tip = AddUi<Tip>("FirstTip");
         Label("FirstTipText", tip.transform, "Tap anywhere to go on");
         Resources.Add("Tips/FirstTip", tip.gameObject);
     }
@@ -431,7 +431,7 @@ public static class Scenes
         goods.totleGoods = 3;
 
         Transform canvas = Go("Canvas", root, typeof(RectTransform)).transform;
-        CarParkUICtrl ui = Go("CarParkUICtrl", canvas, typeof(RectTransform), typeof(CarParkUICtrl)).GetComponent<CarParkUICtrl>();
+        CarParkUICtrl ui = AddUi<CarParkUICtrl>("CarParkUICtrl", canvas);
         Transform u = ui.transform;
         ui.gameTimeText = Label("Time", u, "00:00");
         ui.goodText = Label("Goods", u, "3");
@@ -451,13 +451,13 @@ public static class Scenes
         foreach (GameObject panel in new[] { ui.pause, ui.fail, ui.win }) panel.SetActive(false);
         ui.ctrls = new[] { Go("Ctrl0", u, typeof(RectTransform)), Go("Ctrl1", u, typeof(RectTransform)), Go("Ctrl2", u, typeof(RectTransform)) };
         ui.blackmask = Add<Image>("BlackMask", u).gameObject;
-        ui.lightButton = Go("LightButton", u, typeof(RectTransform), typeof(LightButton)).GetComponent<LightButton>();
+        ui.lightButton = AddUi<LightButton>("LightButton", u);
         ui.lightButton.freash = Add<Image>("Mark", ui.lightButton.transform).transform;
 
-        MiniMap mini = Go("MiniMap", u, typeof(RectTransform), typeof(MiniMap)).GetComponent<MiniMap>();
+        MiniMap mini = AddUi<MiniMap>("MiniMap", u);
         mini.center = bus.transform;
         mini.mapScale = 0.5f;
-        MiniMapPointTrack track = Go("MiniMapPointTrack", mini.transform, typeof(RectTransform), typeof(MiniMapPointTrack)).GetComponent<MiniMapPointTrack>();
+        MiniMapPointTrack track = AddUi<MiniMapPointTrack>("MiniMapPointTrack", mini.transform);
         track.targetMapType = MiniMapPoint.MiniPointType.Final;
         track.alwayTrack = true;
         track.currentTransform = (RectTransform)track.transform;
@@ -506,8 +506,8 @@ public static class Scenes
     // The Level's props: gear buttons, driver, ride triggers, day/night lights and materials, station door and small scripts.
     static void LevelProps(Transform root, GameObject bus, CarParkUICtrl ui)
     {
-        DirCtrl dir = Go("DirCtrl", ui.ctrls[0].transform, typeof(RectTransform), typeof(DirCtrl)).GetComponent<DirCtrl>();
-        dir.button = Go("Pedal", dir.transform, typeof(RectTransform), typeof(AxisTouchButton)).GetComponent<AxisTouchButton>();
+        DirCtrl dir = AddUi<DirCtrl>("DirCtrl", ui.ctrls[0].transform);
+        dir.button = AddUi<AxisTouchButton>("Pedal", dir.transform);
         dir.dButton = Add<Image>("D", dir.transform);
         dir.rButton = Add<Image>("R", dir.transform);
 
@@ -630,7 +630,7 @@ public static class Scenes
 
     static void ScreenTools()
     {
-        ChangeOrderByZ order = Go("ChangeOrderByZ", null, typeof(RectTransform), typeof(ChangeOrderByZ)).GetComponent<ChangeOrderByZ>();
+        ChangeOrderByZ order = AddUi<ChangeOrderByZ>("ChangeOrderByZ");
         foreach (int z in new[] { 20, -30, 50, 0 }) Add<Image>("Card" + z, order.transform).transform.localPosition = new Vector3(z, 0, z);
         ImageNumberFontData font = Add<ImageNumberFontData>("ImageNumberFontData");
         font.numberSpriteArray = new[] { 7, 2, 9, 0, 4, 1, 8, 5, 3, 6 }.Select(i => new Sprite { name = "num_" + i }).ToList();

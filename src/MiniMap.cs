@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using ExtensityMethodLibrary;
 
 public class MiniMap : MonoBehaviour
 {
@@ -9,13 +10,10 @@ public class MiniMap : MonoBehaviour
 
     void Update()
     {
+        ExtensityMethod.ClearNullItem(ref points);
         for (int i = 0; i < points.Count; i++)
         {
             MiniMapPoint point = points[i];
-            if (point == null)
-            {
-                continue;
-            }
             Vector3 offset = point.transform.position - center.position;
             point.inMiniMapUI.rectTransform.anchoredPosition = new Vector2(offset.x, offset.z) * mapScale;
             point.inMiniMapUI.color = point.uiColor;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using DG.Tweening;
 
 public class UITween : MonoBehaviour
@@ -27,41 +28,42 @@ public class UITween : MonoBehaviour
         rect.DOAnchorPos(position, duration).OnComplete(() => isTweening = false);
     }
 
-    public static void ShowTween(string name)
+    static List<UITween> Named(string name)
     {
+        List<UITween> list = new List<UITween>();
         foreach (UITween t in FindObjectsOfType<UITween>())
         {
-            if (t.tweenName == name) t.Show();
+            if (t.tweenName == name) list.Add(t);
         }
+        return list;
+    }
+
+    public static void ShowTween(string name)
+    {
+        foreach (UITween t in Named(name)) t.Show();
     }
 
     public static void HideTween(string name)
     {
-        foreach (UITween t in FindObjectsOfType<UITween>())
-        {
-            if (t.tweenName == name) t.Hide();
-        }
+        foreach (UITween t in Named(name)) t.Hide();
     }
 
     public static void SetTweenHide(string name)
     {
-        foreach (UITween t in FindObjectsOfType<UITween>())
+        foreach (UITween t in Named(name))
         {
-            if (t.tweenName == name)
-            {
-                RectTransform rect = t.GetComponent<RectTransform>();
-                rect.DOKill();
-                t.isTweening = false;
-                rect.anchoredPosition = t.hidePosition;
-            }
+            RectTransform rect = t.GetComponent<RectTransform>();
+            rect.DOKill();
+            t.isTweening = false;
+            rect.anchoredPosition = t.hidePosition;
         }
     }
 
     public static bool GetIsTweening(string name)
     {
-        foreach (UITween t in FindObjectsOfType<UITween>())
+        foreach (UITween t in Named(name))
         {
-            if (t.tweenName == name && t.isTweening) return true;
+            if (t.isTweening) return true;
         }
         return false;
     }

@@ -108,7 +108,6 @@ namespace DG.Tweening
 			Vector3 a = Vector3.zero;
 			return Make(target, duration, () => a = get(), p => set(a + (to - a) * p));
 		}
-		static float L(float a, float b, float p) => a + (b - a) * p;
 		static float R() => UnityEngine.Random.Range(-1f, 1f);
 
 		public static void DOKill(this Component target)
@@ -134,12 +133,12 @@ namespace DG.Tweening
 		public static Tweener DOFade(this Graphic g, float alpha, float duration)
 		{
 			float a = 0;
-			return Make(g, duration, () => a = g.color.a, p => g.color = new Color(g.color.r, g.color.g, g.color.b, L(a, alpha, p)));
+			return Make(g, duration, () => a = g.color.a, p => g.color = new Color(g.color.r, g.color.g, g.color.b, Mathf.Lerp(a, alpha, p)));
 		}
 		public static Tweener DOColor(this Material m, Color to, float duration)
 		{
 			Color a = Color.white;
-			return Make(m, duration, () => a = m.color, p => m.color = new Color(L(a.r, to.r, p), L(a.g, to.g, p), L(a.b, to.b, p), L(a.a, to.a, p)));
+			return Make(m, duration, () => a = m.color, p => m.color = Color.Lerp(a, to, p));
 		}
 	}
 

@@ -23,7 +23,7 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object o) { if (o is Component c) o = c.gameObject; ((GameObject)o).transform.root.gameObject.keep = true; }
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object =>
-            Engine.all.Where(g => g.activeInHierarchy && !g.isAsset).SelectMany(g => g.components.OfType<T>()).ToArray();
+            Engine.InScene().SelectMany(g => g.components.OfType<T>()).ToArray();
         public static Object Instantiate(Object original) => Engine.Clone(original, null, Quaternion.identity);
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation);
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, Quaternion.identity);
@@ -89,7 +89,7 @@ namespace UnityEngine
             foreach (Transform c in transform.children.ToList())
                 foreach (GameObject g in c.gameObject.Tree(includeInactive)) yield return g;
         }
-        public static GameObject Find(string name) => Engine.all.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.isAsset);
+        public static GameObject Find(string name) => Engine.InScene().FirstOrDefault(g => g.name == name);
         public bool SendMessage(string methodName, object value = null)
         {
             bool found = false;
@@ -177,7 +177,9 @@ namespace UnityEngine
             foreach (var d in destroys.ToList()) if (d.due <= Time.time) { destroys.Remove(d); Kill(d.o); }
         }
 
-        static List<MonoBehaviour> Live() => all.Where(g => !g.isAsset && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+        // The scene's active objects: what is found, and what gets Start and Update.
+        internal static IEnumerable<GameObject> InScene() => all.Where(g => !g.isAsset && g.activeInHierarchy);
+        static List<MonoBehaviour> Live() => InScene().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
         public static void Deferred(Action build)
         {
