@@ -15,7 +15,7 @@ public static class Program
         Scenes.Register();
         SceneManager.LoadScene("Cover");
         Engine.Frame();
-        Console.WriteLine("Cover is open. Commands: scene NAME, click OBJECT METHOD [ARG], toggle OBJECT, key K, mouse, axis NAME VALUE, move OBJECT X Y Z, enter OBJECT OTHER, exit OBJECT OTHER, wait SECONDS, show [OBJECT], quit");
+        Console.WriteLine("Cover is open. Commands: scene NAME, click OBJECT [METHOD [ARG]], toggle OBJECT, key K, mouse, axis NAME VALUE, move OBJECT X Y Z, enter OBJECT OTHER, exit OBJECT OTHER, wait SECONDS, show [OBJECT], quit");
         string line;
         while (!Application.hasQuit && (line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
@@ -39,7 +39,20 @@ public static class Program
                 case "scene": SceneManager.LoadScene(w[1]); break;
                 case "click":
                     if (g == null) return missing;
-                    if (!g.SendMessage(w[2], w.Length > 3 ? Parse(string.Join(" ", w.Skip(3))) : null)) return "no method " + w[2] + " on " + w[1];
+                    if (w.Length == 2)
+                    {
+                        Button b = g.GetComponent<Button>();
+                        if (b == null) return missing + " with a Button";
+                        b.onClick.Invoke();
+                        break;
+                    }
+                    // A context-menu entry runs as in the editor, outside play.
+                    Application.isPlaying = !g.GetComponents<MonoBehaviour>().Any(m => m.GetType()
+                        .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(x => x.Name == w[2] && x.IsDefined(typeof(ContextMenu))));
+                    bool sent;
+                    try { sent = g.SendMessage(w[2], w.Length > 3 ? Parse(string.Join(" ", w.Skip(3))) : null); }
+                    finally { Application.isPlaying = true; }
+                    if (!sent) return "no method " + w[2] + " on " + w[1];
                     break;
                 case "toggle":
                     Toggle t = g == null ? null : g.GetComponent<Toggle>();
@@ -93,5 +106,5 @@ public static class Program
                 && (p.PropertyType.IsValueType || p.PropertyType == typeof(string)))
             .Select(p => "  " + p.Name + " = " + Value(p.GetValue(c)) + "\n")))).TrimEnd();
 
-    static string Value(object v) => v is IEnumerable e && !(v is string) ? "[" + string.Join(", ", e.Cast<object>().Select(Value)) + "]" : v is UnityEngine.Object o && o == null ? "null" : v + "";
+    static string Value(object v) => v is Material m ? m.name + " (colour " + m.color + ", texture " + (m.GetTexture("_MainTex")?.name ?? "none") + ")" : v is IEnumerable e && !(v is string) ? "[" + string.Join(", ", e.Cast<object>().Select(Value)) + "]" : v is UnityEngine.Object o && o == null ? "null" : v + "";
 }

@@ -23,7 +23,16 @@ public static class Scenes
         Engine.Deferred(() => { ServiceAssets(); SelectAssets(); GarageAssets(); LevelAssets(); ToolAssets(); });
     }
 
-    static void LevelSelect() => Go("LevelListMaker", null, typeof(LevelListMaker));
+    // The level list: one button per level, made from the prefab levelButton.
+    static GameObject levelButton;
+
+    static void LevelSelect()
+    {
+        LevelListMaker maker = Add<LevelListMaker>("LevelListMaker", Go("Canvas", null, typeof(RectTransform)).transform);
+        maker.itemPrefab = levelButton;
+        maker.content = Go("Content", maker.transform, typeof(RectTransform)).transform;
+        maker.levelCount = 3;
+    }
 
     // Helpers: an object (under a parent, with components), a component on a new object (a UI one: with a RectTransform), a Text, a UITween.
     static GameObject Go(string name, Transform parent = null, params Type[] types)
@@ -194,6 +203,8 @@ public static class Scenes
     {
         garageItem = Go("ItemBuyButton", null, typeof(Image), typeof(ItemBuyButton));
         Resources.MakeAsset(garageItem);
+        levelButton = Go("LevelButton", null, typeof(Button), typeof(Text));
+        Resources.MakeAsset(levelButton);
         int n = 0;
         foreach (string key in Main.Sington().GetKeysBySchema("Car"))
         {
@@ -391,13 +402,10 @@ public static class Scenes
         changer.bottom = new Material("bottom");
         changer.usedmaterials = new SceneMaterials[0];
 
-        // The final park (RoadMapCreator moves it to the saved end) and the passenger stop of the mission chain. The pieces are
-        // made at Awake, so the scene's nodes can't bind a piece's stop: this one stands in the scene where the first piece's
-        // stop (off in the layout) was, listed first in parkMissionList for the arrow; the second piece's stop joins after it.
+        // The final park, which RoadMapCreator moves to the saved end.
         GameObject final = Go("FinalPointLoad", root);
         MapPoint("FinalPoint", final.transform, MiniMapPoint.MiniPointType.Final);
         ParkArea finalArea = TriggerOf<ParkArea>("FinalPark", final.transform);
-        DancePeople stop = StopAt("BusStop", root, new Vector3(8, 0, 130), "StopPark");
 
         RoadMapCreator creator = Add<RoadMapCreator>("RoadMapCreator", root);
         RoadMapLoader loader = creator.mapLoader = creator.gameObject.AddComponent<RoadMapLoader>();
@@ -415,7 +423,11 @@ public static class Scenes
         creator.endPosition = new Vector3(0, 0, 395);
         creator.endRotation = new Vector3(0, 180, 0);
         creator.BestTime = 26;
-        creator.parkMissionList.Add(stop.parkArea);
+        // The designer's InstantiateLevel entry, run in the editor before the scene was saved: the pieces stand in the scene.
+        creator.autoCreat = false;
+        Application.isPlaying = false;
+        creator.CreatLevel();
+        Application.isPlaying = true;
 
         GameObject bus = Go("Bus", root, typeof(RCCCarControllerV2), typeof(Rigidbody), typeof(VehicleController));
         bus.tag = "Player";
@@ -471,7 +483,8 @@ public static class Scenes
         rule.timeCoin = 5;
         ui.gameRule = rule;
 
-        // The mission chain: start, put the bus in the start lot, tip, pick up the passenger, guide point, final park, success.
+        // The mission chain: start, put the bus in the start lot, tip, pick up the passenger at each stop the layout keeps, guide point,
+        // final park, success.
         Transform m = Go("Missions", root).transform;
         NodeStart start = NodeOf<NodeStart>("NodeStart", m, null);
         SetCarPositionNode place = NodeOf<SetCarPositionNode>("SetCarPositionNode", m, start);
@@ -480,11 +493,17 @@ public static class Scenes
         TipNode tip = NodeOf<TipNode>("TipNode", m, place);
         tip.tip = Go("LevelTip", tip.transform, typeof(RectTransform));
         Label("LevelTipText", tip.tip.transform, "Pick up the passenger, then park in the lot");
-        PeopleGetOnCarNode people = NodeOf<PeopleGetOnCarNode>("PeopleGetOnCarNode", stop.transform, tip);
-        people.parkArea = stop.parkArea;
-        people.dancePeople = stop;
-        people.staticCar = Go("StaticCar", stop.transform);
-        GuidePointNode guide = NodeOf<GuidePointNode>("GuidePointNode", m, people);
+        MissionNode last = tip;
+        foreach (ParkArea area in creator.parkMissionList)
+        {
+            DancePeople stop = area.transform.parent.GetComponent<DancePeople>();
+            PeopleGetOnCarNode people = NodeOf<PeopleGetOnCarNode>("PeopleGetOnCarNode", stop.transform, last);
+            people.parkArea = area;
+            people.dancePeople = stop;
+            people.staticCar = Go("StaticCar", stop.transform);
+            last = people;
+        }
+        GuidePointNode guide = NodeOf<GuidePointNode>("GuidePointNode", m, last);
         guide.gameObject.AddComponent<Collider>().isTrigger = true;
         guide.transform.position = new Vector3(0, 0, 300);
         guide.view = MapPoint("GuidePoint", guide.transform, MiniMapPoint.MiniPointType.Mission).gameObject;

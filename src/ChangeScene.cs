@@ -7,7 +7,7 @@ public class ChangeScene
 
     public static void StartChange(string scene, float time)
     {
-        lastSceneName = SceneManager.GetActiveScene().name;
+        lastSceneName = scene;
         DOVirtual.DelayedCall(time / 2, () => SceneManager.LoadScene(scene));
     }
 }

@@ -24,7 +24,14 @@ namespace ExtensityMethodLibrary
 
         public static void DestroyObject(this GameObject gameObject)
         {
-            Object.Destroy(gameObject);
+            if (Application.isPlaying)
+            {
+                Object.Destroy(gameObject);
+            }
+            else
+            {
+                Object.DestroyImmediate(gameObject);
+            }
         }
     }
 }

@@ -12,6 +12,7 @@ public class Loading : MonoBehaviour
     public static void LoadScene(string scene, string loadingScene)
     {
         sceneName = scene;
+        ChangeScene.lastSceneName = scene;
         SceneManager.LoadScene(loadingScene);
     }
 

@@ -35,19 +35,21 @@ public class GarageTests
     [Fact]
     public void BuyingWithCoinsUnlocksTheBusOrOffersTheShop()
     {
-        Game.Open("Garage");
-        Game.Do("click Garage OnRight", "click Garage BuyCar");
+        Game.Open("Cover");
+        Game.Do("toggle SoundToggle", "click Cover OnPlayer", "wait 2.1", "click Garage OnRight", "click Garage BuyCar");
         Assert.Equal("Do you wanna buy this vehicle?", Game.Window.infoText.text);
         Game.Yes();
         Assert.Equal((true, 500), (G.cars[1].isunlcok, User.money));
         Assert.True(G.playButton.gameObject.activeSelf);
-        Assert.Contains("sound: Buy", Game.Printed);
+        Assert.DoesNotContain("sound: Buy", Game.Printed);
         Game.Do("click Garage OnRight", "click Garage BuyCar");
         Game.Yes();
         Assert.StartsWith("Not enough coins!", Game.Window.infoText.text);
         Assert.Equal((false, 500), (G.cars[2].isunlcok, User.money));
         Game.Yes();
         Assert.NotNull(Object.FindObjectOfType<Shop>());
+        Game.Do("click popShopInMenu(Clone) Back", "wait 2.1");
+        Assert.True(Game.Scene == "Garage" && Object.FindObjectOfType<Shop>() == null);
     }
 
     [Fact]

@@ -21,7 +21,7 @@ public class LevelTests
         Assert.Equal(180, c.loadmap[3].transform.eulerAngles.y, 3);
         Assert.Equal(new[] { c.startParkingLot, c.finalParkingLot }, new[] { 0, 3 }.Select(i => c.loadmap[i].GetComponentInChildren<ParkingLotControl>()));
         Assert.True(c.loadmap[1].busStop == null);
-        Assert.Equal(new[] { G<DancePeople>("BusStop").parkArea, c.loadmap[2].busStop.GetComponentInChildren<ParkArea>() }, c.parkMissionList);
+        Assert.Equal(new[] { c.loadmap[2].busStop.GetComponent<DancePeople>().parkArea }, c.parkMissionList);
         Assert.Equal(new Vector3(0, 0, 395), O("FinalPointLoad").transform.position);
         foreach (Map m in c.loadmap)
             Assert.Equal(new[] { false, false, true, false }, Enumerable.Range(0, 4).Select(i => m.transform.Find("" + i).gameObject.activeSelf));
@@ -41,10 +41,13 @@ public class LevelTests
         Assert.True(O("LevelTip") != null && Time.timeScale == 0);
         Game.Do("wait 0.5", "mouse");
         Assert.True(O("LevelTip") == null && Time.timeScale == 1);
-        Game.Do("enter StopPark ParkCube", "wait 1.1");
+        RoadMapCreator c = G<RoadMapCreator>("RoadMapCreator");
+        PeopleGetOnCarNode people = G<PeopleGetOnCarNode>("PeopleGetOnCarNode");
+        Assert.Same(c.parkMissionList[0], people.parkArea);
+        Game.Do("enter ParkArea ParkCube", "wait 1.1");
         Assert.Equal("1/1", Text("NodeText"));
-        Assert.True(G<PeopleGetOnCarNode>("PeopleGetOnCarNode").isParkOk && !G<DancePeople>("BusStop").people.gameObject.activeSelf);
-        Assert.Same(G<RoadMapCreator>("RoadMapCreator").parkMissionList[1].transform, G<ParkingLotArrow>("ParkingLotArrow").target);
+        Assert.True(people.isParkOk && !people.dancePeople.people.gameObject.activeSelf);
+        Assert.Same(c.finalParkingLot.entrance, G<ParkingLotArrow>("ParkingLotArrow").target);
         Assert.Null(O("FinalPark"));
         Game.Do("enter GuidePointNode ParkCube", "enter FinalPark ParkCube", "wait 0.2");
         Assert.NotNull(O("Win"));
@@ -116,11 +119,13 @@ public class LevelTests
     [Theory]
     [InlineData(1)]
     [InlineData(2)]
-    public void TheFirstLevelShowsItsTipOnce(int level)
+    public void ChosenLevelOpensThroughLoadingAndOnlyTheFirstShowsItsTip(int level)
     {
-        Game.Open("Level");
-        Main.Sington().GetUserData().nowlevel = level;
-        Game.Do("enter TipTrigrt Bus");
+        Game.Open("Garage");
+        Game.Do("click Garage Play", "wait 1.1", "click Level" + level);
+        Assert.Equal(("Loading", level), (Game.Scene, Main.Sington().GetUserData().nowlevel));
+        Game.Do("wait 2.1", "enter TipTrigrt Bus");
+        Assert.Equal("Level", Game.Scene);
         Assert.Equal(level == 1, O("FirstTip(Clone)") != null);
         Assert.Equal(level == 1, O("TipTrigrt") == null);
         Assert.Equal(level == 1 ? 0 : 1, Time.timeScale);
@@ -152,9 +157,10 @@ public class LevelTests
         RoadMapCreator c = G<RoadMapCreator>("RoadMapCreator");
         ParkingLotArrow arrow = G<ParkingLotArrow>("ParkingLotArrow");
         Assert.Same(c.startParkingLot.exit, arrow.target);
+        arrow.currentParkMissionIndex = -1;
         arrow.SearchNextMission();
-        Assert.Same(c.parkMissionList[1].transform, arrow.target);
-        arrow.currentParkMissionIndex = 1;
+        Assert.Same(c.parkMissionList[0].transform, arrow.target);
+        arrow.currentParkMissionIndex = 0;
         arrow.SearchNextMission();
         Assert.Same(c.finalParkingLot.entrance, arrow.target);
         Transform bus = O("Bus").transform;

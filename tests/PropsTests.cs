@@ -114,8 +114,8 @@ public class PropsTests
         Assert.Equal("Bus", Game.Get<Transform>("BusSign").parent.name);
         Animator a = Game.Get<Animator>("Police");
         Assert.True(a.transform.parent.name == "Crossing" && a.state == "Police");
-        Game.Do("click Police OnAnimatorIK");
-        Assert.Equal(a.transform.Find("RightHand").position, a.ikPositions[AvatarIKGoal.RightHand]);
+        Game.Do("move RightHand 1 2 3");
+        Assert.Equal(new Vector3(1, 2, 3), a.ikPositions[AvatarIKGoal.RightHand]);
     }
 
     [Fact]

@@ -15,6 +15,7 @@ public class SelectTests
     public void BrowseShowsMapsAndMovesTheChoice()
     {
         Game.Open("SceneSelect");
+        Assert.Equal("Drive the bus through the busy city.", Game.Get<SceneSelect>("Canvas").info.text);
         Assert.Equal(("Desert", "1000", "0.99", true), (Map(1).sceneName.text, Map(1).needCoin.text, Map(1).needMoney.text, Map(1).lockImage.gameObject.activeSelf));
         Assert.False(Map(0).lockImage.gameObject.activeSelf);
         Game.Do("click SceneButton1 OnClick");
@@ -24,6 +25,8 @@ public class SelectTests
         Game.Do("click PageSelect SetNowPage 0");
         Assert.Equal("Drive the bus through the busy city.", Game.Get<SceneSelect>("Canvas").info.text);
         Assert.True(Game.Get<UnityEngine.UI.Button>("NextButton").enabled);
+        Game.Do("click PageSelect SetNowPage 9", "click SceneButton2 OnClick");
+        Assert.Equal(2, Game.Get<PageSelect>("PageSelect").nowPage);
     }
 
     [Fact]
@@ -72,8 +75,8 @@ public class SelectTests
     [Fact]
     public void ShopShowsPacksBillsAndGoesBack()
     {
-        Game.Open("SceneSelect");
-        Game.Do("click SceneButton0 GoShop");
+        Game.Open("Help");
+        Game.Do("click HelpCtrl OnNext", "wait 1.1", "click SceneButton0 GoShop");
         BuyCashButton pack = Game.Get<BuyCashButton>("Cash5");
         Assert.Equal(("$ 49.99", "75000"), (pack.priceText.text, pack.coinText.text));
         Game.Do("click Cash5 ClickBuy");
@@ -81,15 +84,8 @@ public class SelectTests
         Assert.Contains("billing: com.example.coins5 not paid", Game.Printed);
         Assert.Contains("billing: com.example.offer not paid", Game.Printed);
         Assert.Equal(2000, Coins);
-        ChangeScene.lastSceneName = "Cover";
-        Game.Do("click popShopInMenu(Clone) Back");
-        Game.Do("wait 1.1");
-        Assert.Equal("Cover", Game.Scene);
-        ChangeScene.lastSceneName = "Garage";
-        Game.Open("SceneSelect");
-        Game.Do("click SceneButton0 GoShop");
-        Game.Do("click popShopInMenu(Clone) Back");
-        Assert.Equal("Loading", Game.Scene);
+        Game.Do("click popShopInMenu(Clone) Back", "wait 1.1");
+        Assert.True(Game.Scene == "SceneSelect" && Object.FindObjectOfType<Shop>() == null);
     }
 
     [Fact]

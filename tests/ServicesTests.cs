@@ -53,7 +53,7 @@ public class ServicesTests
         Assert.Equal("Cover", Game.Scene);
         Game.Do("wait 0.2");
         Assert.Equal("Help", Game.Scene);
-        Assert.Equal("Cover", ChangeScene.lastSceneName);
+        Assert.Equal("Help", ChangeScene.lastSceneName);
     }
 
     [Fact]

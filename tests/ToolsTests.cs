@@ -50,6 +50,8 @@ public class ToolsTests
             c.mapsName.Select((s, i) => (s, c.mapsPosition[i], c.mapsAnlge[i], c.stopsActive[i])));
         Click("RoadMapCreator", "ClearInstantiateLevel");
         Assert.Empty(Object.FindObjectsOfType<Map>());
+        Click("RoadMapCreator", "CreatLevel", "ClearInstantiateLevel", "CreatLevel");
+        Assert.Equal(n + 2, Object.FindObjectsOfType<Map>().Length);
     }
 
     [Fact]

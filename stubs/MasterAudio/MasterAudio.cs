@@ -11,6 +11,7 @@ namespace DarkTonic.MasterAudio
 
 		public static void PlaySound(string sType, float volumePercentage = 1f, float? pitch = null, float delaySoundTime = 0f, string variationName = null, bool isChaining = false, bool isSingleSubscribedPlay = false)
 		{
+			if (PersistentAudioSettings.MixerVolume == 0) return;
 			Console.WriteLine("sound: " + sType);
 		}
 		public static void PauseSoundGroup(string group) { Set(group, "paused"); }

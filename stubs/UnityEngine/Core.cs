@@ -167,6 +167,7 @@ namespace UnityEngine
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour m in Live()) if (!m.started && m.live) { m.started = true; Call(m, "Start"); }
             foreach (MonoBehaviour m in Live()) if (m.started && m.live) Call(m, "Update");
+            foreach (MonoBehaviour m in Live()) if (m.started && m.live && m.GetComponent<Animator>() is Animator a && a.enabled) Call(m, "OnAnimatorIK", 0);
             foreach (Timer t in timers.ToList())
             {
                 if (!timers.Contains(t) || t.due > Time.time) continue;

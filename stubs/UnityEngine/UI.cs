@@ -3,7 +3,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
+    [System.Serializable]
+    public class UnityEvent
+    {
+        List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) => listeners.Add(call);
+        public void Invoke() { foreach (UnityAction l in listeners.ToArray()) l(); }
+    }
     public class UnityEvent<T0>
     {
         List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
@@ -33,7 +41,7 @@ namespace UnityEngine.UI
         public float fillAmount = 1;
         public void SetNativeSize() { }
     }
-    public class Button : Behaviour { }
+    public class Button : Behaviour { public Events.UnityEvent onClick = new Events.UnityEvent(); }
     public class Toggle : Behaviour
     {
         bool _isOn = true;

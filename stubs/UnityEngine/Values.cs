@@ -189,7 +189,7 @@ namespace UnityEngine
     public static class Application
     {
         public static bool hasQuit;
-        public static bool isPlaying => true;
+        public static bool isPlaying = true;
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         public static void Quit() { hasQuit = true; Console.WriteLine("quit"); }
         public static void OpenURL(string url) => Console.WriteLine("open URL: " + url);
