@@ -363,6 +363,7 @@ hasShowPaintNow = false;
             nowCar = 0;
         }
         FreashPage();
+        freshCarUnlock();
     }
 
     public void carIndexButton(int carIndex)
@@ -380,6 +381,7 @@ hasShowPaintNow = false;
             nowCar--;
         }
         FreashPage();
+        freshCarUnlock();
     }
     List<GameObject> paintsList = new List<GameObject>();
     List<GameObject> wheelsList = new List<GameObject>();

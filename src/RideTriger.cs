@@ -12,7 +12,7 @@ public class RideTriger : MonoBehaviour
 	
 	// Update is called once per frame
 	void Update () {
-        if (Input.GetKeyDown(KeyCode.V))
+        if (havePeople && Input.GetKeyDown(KeyCode.V))
         {
             FadeEffect.DoFade(1, this.gameObject, "DoRide", 0);
             DarkTonic.MasterAudio.MasterAudio.PlaySound("Ride", 1, null, 0, null, false, false);

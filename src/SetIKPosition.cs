@@ -15,6 +15,8 @@ public class SetIKPosition : MonoBehaviour
 
         animator.SetIKPosition(type, target.position);
 
+        animator.SetIKRotationWeight(type, 1.0f);
+
         animator.SetIKRotation(type, target.rotation);
     }
 

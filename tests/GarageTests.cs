@@ -138,6 +138,10 @@ public class GarageTests
     public void PlaySavesAnUnlockedBusAndBackGoesToCover()
     {
         Game.Open("Garage");
+        Game.Do("click Garage OnRight");
+        Assert.False(G.playButton.gameObject.activeSelf);
+        Game.Do("click Garage OnLeft");
+        Assert.True(G.playButton.gameObject.activeSelf);
         Game.Do("click Garage OnRight", "click Garage Play", "wait 1.1");
         Assert.Equal("Garage", Game.Scene);
         Game.Do("click Garage BuyCar");

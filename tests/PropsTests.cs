@@ -57,7 +57,9 @@ public class PropsTests
         VehicleController car = Open<VehicleController>("Bus");
         Seen seen = new GameObject("Seen").AddComponent<Seen>();
         foreach (string n in new[] { "RideCar", "UnRideCar" }) NotificationCenter.DefaultCenter.AddObserver(seen, n);
-        Game.Do("key V");
+        Game.Do("key V", "wait 0.5");
+        Assert.False(car.isCanUse || seen.last != null || Game.Printed.Contains("sound: Ride"));
+        Game.Do("enter GoUpTriger Seen", "enter RideTriger Seen", "key V");
         Assert.False(car.isCanUse);
         Game.Do("wait 0.5");
         Assert.True(car.isCanUse && seen.last == "++" && Game.Printed.Contains("sound: Ride"));
@@ -114,8 +116,11 @@ public class PropsTests
         Assert.Equal("Bus", Game.Get<Transform>("BusSign").parent.name);
         Animator a = Game.Get<Animator>("Police");
         Assert.True(a.transform.parent.name == "Crossing" && a.state == "Police");
+        Transform hand = Game.Get<Transform>("RightHand");
+        hand.rotation = Quaternion.Euler(0, 90, 0);
         Game.Do("move RightHand 1 2 3");
         Assert.Equal(new Vector3(1, 2, 3), a.ikPositions[AvatarIKGoal.RightHand]);
+        Assert.Equal((1f, hand.rotation), (a.ikRotationWeights[AvatarIKGoal.RightHand], a.ikRotations[AvatarIKGoal.RightHand]));
     }
 
     [Fact]

@@ -45,12 +45,15 @@ namespace UnityEngine
     {
         public string state = "";
         public Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
+        public Dictionary<AvatarIKGoal, float> ikRotationWeights = new Dictionary<AvatarIKGoal, float>();
+        public Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
         public void Play(string stateName) => state = stateName;
         public void CrossFade(string stateName, float time) => state = stateName;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => new AnimatorStateInfo { state = state };
         public void SetIKPositionWeight(AvatarIKGoal goal, float weight) { }
         public void SetIKPosition(AvatarIKGoal goal, Vector3 position) => ikPositions[goal] = position;
-        public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) { }
+        public void SetIKRotationWeight(AvatarIKGoal goal, float weight) => ikRotationWeights[goal] = weight;
+        public void SetIKRotation(AvatarIKGoal goal, Quaternion rotation) => ikRotations[goal] = rotation;
     }
 
     public static class Gizmos
