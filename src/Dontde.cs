@@ -7,8 +7,8 @@ public class Dontde : MonoBehaviour
     {
         DontDestroyOnLoad(this.gameObject);
     }
-    [ContextMenu("fgfgd")]
-    private void sas()
+    [ContextMenu("DestroyTrees")]
+    private void DestroyTrees()
     {
         while (GameObject.Find("Tree") != null)
         {

@@ -37,9 +37,9 @@ public class ItemSkin : MonoBehaviour
             Destroy(this.gameObject);
             return;
         }
-        GameObject zx = (GameObject)Instantiate(loadSkinItem.skinList[index].GetNewItem(), this.transform.position, this.transform.rotation);
-        zx.transform.parent = this.transform.parent;
-        zx.transform.localScale = this.transform.localScale;
+        GameObject newItem = (GameObject)Instantiate(loadSkinItem.skinList[index].GetNewItem(), this.transform.position, this.transform.rotation);
+        newItem.transform.parent = this.transform.parent;
+        newItem.transform.localScale = this.transform.localScale;
         Destroy(this.gameObject);
     }
 }

@@ -33,12 +33,12 @@ public class MaterialReplace : MonoBehaviour
         for (int i = 0; i < target.childCount; i++)
         {
             Transform child = target.GetChild(i);
-            MeshRenderer missionPoint = child.gameObject.GetComponent<MeshRenderer>();
-            if (missionPoint != null)
+            MeshRenderer meshRenderer = child.gameObject.GetComponent<MeshRenderer>();
+            if (meshRenderer != null)
             {
                 if (target.name.Contains(parentKeyStr) || string.IsNullOrEmpty(parentKeyStr))
                 {
-                    resultList.Add(missionPoint);
+                    resultList.Add(meshRenderer);
                 }
             }
             SearchChildrenTargetType(child, ref resultList);
@@ -60,14 +60,14 @@ public class MaterialReplace : MonoBehaviour
         for (int i = 0; i < target.childCount; i++)
         {
             Transform child = target.GetChild(i);
-            Light missionPoint = child.gameObject.GetComponent<Light>();
-            if (missionPoint != null)
+            Light pointLight = child.gameObject.GetComponent<Light>();
+            if (pointLight != null)
             {
-                if (missionPoint.type == LightType.Point)
+                if (pointLight.type == LightType.Point)
                 {
                     if (target.name.Contains(parentKeyStr) || string.IsNullOrEmpty(parentKeyStr))
                     {
-                        resultList.Add(missionPoint);
+                        resultList.Add(pointLight);
                     }
                 }
             }

@@ -3,12 +3,12 @@ using DG.Tweening;
 
 public class UnlockAnimate : MonoBehaviour {
     public Transform[] list;
-    private Vector3 s1;
-    private Vector3 s2;
+    private Vector3 firstScale;
+    private Vector3 secondScale;
     // Use this for initialization
     void Start () {
-        s1 = list[0].transform.localScale;
-        s2 = list[1].transform.localScale;
+        firstScale = list[0].transform.localScale;
+        secondScale = list[1].transform.localScale;
     }
 
     public void shake()
@@ -19,13 +19,13 @@ public class UnlockAnimate : MonoBehaviour {
 
     void Play1()
     {
-        list[0].transform.localScale = s1*0.5f;
-        list[0].DOScale(s1, 0.5f).SetEase(Ease.OutElastic);
+        list[0].transform.localScale = firstScale*0.5f;
+        list[0].DOScale(firstScale, 0.5f).SetEase(Ease.OutElastic);
     }
 
     void Play2()
     {
-        list[1].transform.localScale = s2 * 0.5f;
-        list[1].DOScale(s2, 0.5f).SetEase(Ease.OutElastic);
+        list[1].transform.localScale = secondScale * 0.5f;
+        list[1].DOScale(secondScale, 0.5f).SetEase(Ease.OutElastic);
     }
 }

@@ -114,7 +114,7 @@ public class ToolsTests
         Game.Do("click Police GetChildTarget");
         Assert.Equal((G<Transform>("RightHand"), G<Animator>("Police")), (ik.target, ik.animator));
         Assert.NotNull(GameObject.Find("Tree"));
-        Game.Do("click Dontde sas");
+        Game.Do("click Dontde DestroyTrees");
         Assert.Null(GameObject.Find("Tree"));
     }
 }
