@@ -11,14 +11,12 @@ public class Cover : MonoBehaviour {
 	void Start () {
 		Main.Sington();
 		UITween.ShowTween("Cover");
-		float? combat=PersistentAudioSettings.MixerVolume;
-		if(combat==0)
+		if(PersistentAudioSettings.MixerVolume==0)
 		{
 			sound.isOn=false;
 		}
 
-		float? combat1=PersistentAudioSettings.MusicVolume;
-		if(combat1==0)
+		if(PersistentAudioSettings.MusicVolume==0)
 		{
 			music.isOn=false;
 		}

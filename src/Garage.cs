@@ -135,7 +135,7 @@ hasShowPaintNow = false;
         for (int i=0;i<paintsList.Count;i++)
         {
             ItemBuyButton s = paintsList[i].GetComponent<ItemBuyButton>();
-            if(((ItemBuyButton)note.sender)!=s)
+            if(note.sender!=s)
             {
                 s.data.isSelected = false;
             }
@@ -154,7 +154,7 @@ hasShowPaintNow = false;
         for (int i = 0; i < wheelsList.Count; i++)
         {
             ItemBuyButton s = wheelsList[i].GetComponent<ItemBuyButton>();
-            if (((ItemBuyButton)note.sender) != s)
+            if (note.sender != s)
             {
                 s.data.isSelected = false;
             }
@@ -251,7 +251,7 @@ hasShowPaintNow = false;
         speedInfo.Init(maxSpeedValue, speedbegin);
         speedInfo.FreshInfo(finalSpeed);
 
-        float handingbegin = GetNowCar().handl + GetNowCar().handlAdd * GetNowCar().maxLevel; ;
+        float handingbegin = GetNowCar().handl + GetNowCar().handlAdd * GetNowCar().maxLevel;
         float finalhanding = GetNowCar().handl + GetNowCar().handlAdd * GetNowCar().nowLevel;
         handingInfo.Init(maxHandingValue, handingbegin);
         handingInfo.FreshInfo(finalhanding);

@@ -53,22 +53,18 @@ public class ImageNumberFontData : MonoBehaviour
         List<Sprite> retList = new List<Sprite>();
         for (int i = 0; i < targetStr.Length; i++)
         {
-            int targetIndex = -1;
-            targetIndex = -1;
-            targetIndex = dotSpriteString.IndexOf(targetStr[i]);
+            int targetIndex = dotSpriteString.IndexOf(targetStr[i]);
             if (targetIndex != -1)
             {
                 retList.Add(dotSpriteArray[targetIndex]);
                 continue;
             }
-            targetIndex = -1;
             targetIndex = dollarSpriteString.IndexOf(targetStr[i]);
             if (targetIndex != -1)
             {
                 retList.Add(dollarSpriteArray[targetIndex]);
                 continue;
             }
-            targetIndex = -1;
             targetIndex = numberSpriteString.IndexOf(targetStr[i]);
             if (targetIndex != -1)
             {

@@ -125,11 +125,7 @@ public class LevelMap : MonoBehaviour
     }
     public GameObject CreateMissionPoint(MotorMissionPoint targetPoint, GameObject targetPrefab, bool useParkAreaPosition)
     {
-        GameObject retMissionPointObj = null;
-        if (retMissionPointObj == null)
-        {
-            retMissionPointObj = Instantiate(targetPrefab);
-        }
+        GameObject retMissionPointObj = Instantiate(targetPrefab);
         retMissionPointObj.transform.rotation = targetPoint.transform.rotation;
         retMissionPointObj.transform.parent = targetPoint.transform.parent;
         retMissionPointObj.transform.localScale = targetPoint.transform.localScale;
