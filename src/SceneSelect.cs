@@ -54,7 +54,7 @@ public class SceneSelect : MonoBehaviour
         nowScene = list[page.GetClampNowPage].GetComponent<SceneButton>();
         if (nowScene.data.isunlcok)
         {
-            nextButtonImage.color = new Color(1, 1, 1, 1);
+            nextButtonImage.color = Color.white;
             nextButton.enabled = true;
         }
         else
